@@ -38,9 +38,9 @@ namespace AnimationTemplate
 
             // initParams must hold "mediaAddress;transcriptAddress"; with no semicolon vals[1]
             // throws IndexOutOfRangeException here.
-            String url = HtmlPage.Plugin.GetProperty("initParams").ToString();
+            String initParams = HtmlPage.Plugin.GetProperty("initParams").ToString();
 
-            string[] vals = url.Split(';');
+            string[] vals = initParams.Split(';');
             mediaPlayer.Source = new Uri(vals[0], UriKind.RelativeOrAbsolute);
             transcriptURL = vals[1];
 
